@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Credit : MonoBehaviour
+{
+    public Texture pic;
+    public string flavor;
+}

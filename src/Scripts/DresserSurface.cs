@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class DresserSurface : Surface
+{
+    public HallItAble hallit;
+
+    public override void AddStuff(Packable packable)
+    {
+        hallit.canHaul = false;
+        hallit.gameObject.layer = 0;
+        base.AddStuff(packable);
+    }
+
+    public override void AllFinished()
+    {
+        hallit.canHaul = true;
+        hallit.gameObject.tag = "HallIt";
+        hallit.gameObject.layer = 8;
+        base.AllFinished();
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FlavorText : MonoBehaviour
+{
+    public string text;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SetDownRot : MonoBehaviour
+{
+    public Vector3 rotationAdjust;
+}

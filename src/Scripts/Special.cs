@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Special : MonoBehaviour
+{
+    public virtual bool Interact()
+    {
+        return false;
+    }
+}

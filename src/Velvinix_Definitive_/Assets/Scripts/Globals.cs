@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+public enum SoundEffectTypes
+{
+    BoxMove, BoxRotate, CloseWindow,ConfirmPlacement, Donate, DoorOpen, DoorClose, PickUp, PlaceInBox, SetDown, TapeUpBox,
+    
+}

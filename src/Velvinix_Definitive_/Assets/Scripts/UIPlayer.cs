@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UIPlayer : MonoBehaviour {
+
+	public UIManager manager;
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}
