@@ -186,7 +186,7 @@ public class JobTests
         Assert.Equal(-60, Game.Named("Song Highlight").transform.localPosition.y);
         AudioSource speaker = Play.Find<AudioSource>("Ogg Player Speaker");
         Assert.Equal(0.6f, speaker.volume, 4);
-        p.Steps("; 20");
+        p.Steps("; 25");
         Assert.Contains("sound Ogg Player Speaker: Song 3", p.output);
 
         p.Click("Ogg Player").Steps("; 1");
@@ -213,6 +213,7 @@ public class JobTests
         Assert.Contains("off Door Open", p.output);
         Assert.Contains("sound Managers: Door Closing", p.output);
         Assert.Contains("sound Final Song: Last Song", p.output);
+        Assert.Equal(Game.Named("Hold Spot").transform, Game.Named("Last Thing").transform.parent);
         Assert.Equal(0.8f, Play.Find<WalkingController>("Player").walkSpeed, 4);
 
         p.Look("Credit");
@@ -234,6 +235,8 @@ public class JobTests
         Assert.Contains("on Sign Off", p.output);
         p.Steps("; 5");
         Assert.Contains("off Player", p.output);
+        Assert.Contains("off Side Bar", p.output);
+        Assert.True(Play.Find<UnityEngine.UI.Image>("Black Screen").color.a >= 1.1f);
         Assert.Contains("on Game End Camera", p.output);
         Assert.Contains("on Game End UI", p.output);
         p.Steps("; 4", "Mouse0");

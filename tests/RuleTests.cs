@@ -84,6 +84,24 @@ public class RuleTests
     }
 
     [Fact]
+    public void TheBagIsHauledOnlyOnceEveryItemIsGoneAndThreeBoxesAreHauled()
+    {
+        Play p = new Play().Wake();
+        HallItAble bag = Play.Find<HallItAble>("Donate Bag");
+        foreach (string item in new[] { "Books", "Mug", "Lamp", "Pillow", "Clock", "Ogg Player", "Poster", "Plunger", "Plunger Head" })
+        {
+            p.Click(item).Click("Donate Bag");
+        }
+        p.Click("Packing Tape").Click("Box 1").Click("Box 2").Click("Floor").Click("Box 1").Click("Box 2").Click("Donate Bag");
+        Assert.False(bag.canHaul);
+        Assert.True(bag.gameObject.activeSelf);
+
+        p.Click("Floor").Click("Box 3").Click("Floor").Click("Box 3");
+        Assert.True(bag.canHaul);
+        Assert.Equal("HallIt", bag.tag);
+    }
+
+    [Fact]
     public void TheBagStopsGrowingAtItsLargestSize()
     {
         Play p = new Play().Wake();
