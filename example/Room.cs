@@ -50,7 +50,7 @@ public static class Room
         sounds.tapeUpBox = Clip("Tape Up");
         sounds.donateNoise = Clip("Donation");
 
-        GameObject sun = new GameObject("Sun");
+        GameObject sun = Thing("Sun", new Vector3(0, 10, 8), null);
         Light sunLight = sun.AddComponent<Light>();
         sun.transform.rotation = Quaternion.Euler(50, -30, 0);
         quality.mainLight = sun;
@@ -317,7 +317,7 @@ public static class Room
 
     static Light Lamp(string name, Color color, float intensity, float angle)
     {
-        GameObject go = Thing(name, Vector3.zero, null);
+        GameObject go = Thing(name, new Vector3(0, 10, 8), null);
         go.transform.rotation = Quaternion.Euler(angle, -30, 0);
         go.SetActive(false);
         Light l = go.AddComponent<Light>();

@@ -44,7 +44,7 @@ namespace UnityEngine
 
         public float magnitude { get { return (float)Math.Sqrt((double)x * x + (double)y * y + (double)z * z); } }
 
-        public Vector3 normalized
+        internal Vector3 normalized
         {
             get { float m = magnitude; return m > 1e-5f ? this / m : zero; }
         }
@@ -122,7 +122,7 @@ namespace UnityEngine
             }
         }
 
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        internal static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             double h = angle * Math.PI / 360, s = Math.Sin(h) / axis.magnitude;
             return new Quaternion(axis.x * s, axis.y * s, axis.z * s, Math.Cos(h));
@@ -162,7 +162,7 @@ namespace UnityEngine
     {
         internal Vector3 c0, c1, c2, c3;
 
-        public Vector3 MultiplyPoint3x4(Vector3 p)
+        internal Vector3 MultiplyPoint3x4(Vector3 p)
         {
             return c0 * p.x + c1 * p.y + c2 * p.z + c3;
         }
@@ -181,8 +181,8 @@ namespace UnityEngine
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Tan(float f) { return (float)Math.Tan(f); }
         public static float Atan(float f) { return (float)Math.Atan(f); }
-        public static float Asin(float f) { return (float)Math.Asin(f); }
-        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+        internal static float Asin(float f) { return (float)Math.Asin(f); }
+        internal static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
     }
 
     public struct Color
