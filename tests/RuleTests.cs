@@ -92,7 +92,7 @@ public class RuleTests
         {
             p.Click(item).Click("Donate Bag");
         }
-        p.Click("Packing Tape").Click("Box 1").Click("Box 2").Click("Floor").Click("Box 1").Click("Box 2").Click("Donate Bag");
+        p.Click("Packing Tape").Click("Box 1").Steps("Mouse0", "", "Mouse0", "").Click("Box 2").Click("Floor").Click("Box 1").Click("Box 2").Click("Donate Bag");
         Assert.False(bag.canHaul);
         Assert.True(bag.gameObject.activeSelf);
 

@@ -45,6 +45,7 @@ public class HallItAbleBoxes : HallItAble
 
     public override bool Interact()
     {
+        if (GameManager.GAME.PLAYER.heldItem != null) return false;
         totalHalledBoxes++;
         if (totalHalledBoxes >= maxBoxes)
         {
