@@ -70,12 +70,13 @@ public class RuleTests
     [Fact]
     public void FurnitureIsHauledOnlyWhenClearAndWithEmptyHands()
     {
-        Play p = new Play().Wake().Click("Books");
+        Play p = new Play().Wake().Click("Clock").Click("Fan");
+        Assert.True(Game.Named("Fan").activeSelf);
+        Assert.False(Game.Named("Window").activeSelf);
+
+        p.Click("Donate Bag").Click("Books");
         HallItAble shelf = Play.Find<HallItAble>("Shelf");
         Assert.False(shelf.canHaul);
-
-        p.Click("Fan");
-        Assert.True(Game.Named("Fan").activeSelf);
         p.Click("Donate Bag").Click("Mug");
         Assert.True(shelf.canHaul);
         p.Click("Mug");

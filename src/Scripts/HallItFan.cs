@@ -7,6 +7,7 @@ public class HallItFan : HallItAble
 
     public override bool Interact()
     {
+        if (GameManager.GAME.PLAYER.heldItem != null) return false;
         w.fanGone = true;
         if (w.sillClear)
             w.gameObject.SetActive(true);
