@@ -133,8 +133,8 @@ public static class Room
         lamp.AddComponent<CheckShapeInstructions>().useOriginalShapeTest = true;
         GameObject pillow = Item("Pillow", new Vector3(-2.1f, 0.5f, 8.3f), new Vector3(0, 0.075f, 0), new Vector3(0.6f, 0.15f, 0.35f));
         GameObject clock = Item("Clock", new Vector3(2.4f, 1, 8), new Vector3(0, 0.1f, 0), new Vector3(0.2f, 0.2f, 0.08f));
-        GameObject ogg = Item("Ogg Player", new Vector3(0, 0.56f, 6.2f), new Vector3(0, 0.025f, 0), new Vector3(0.15f, 0.05f, 0.1f));
-        GameObject tape = Item("Packing Tape", new Vector3(-0.6f, 0, 8.9f), new Vector3(0, 0.075f, 0), new Vector3(0.2f, 0.15f, 0.1f));
+        GameObject ogg = Item(Globals.oggPlayerName, new Vector3(0, 0.56f, 6.2f), new Vector3(0, 0.025f, 0), new Vector3(0.15f, 0.05f, 0.1f));
+        GameObject tape = Item(Globals.tapeGunName, new Vector3(-0.6f, 0, 8.9f), new Vector3(0, 0.075f, 0), new Vector3(0.2f, 0.15f, 0.1f));
         BoxCollider tapeBox = tape.AddComponent<BoxCollider>();
         tapeBox.center = new Vector3(0, 0.075f, 0);
         tapeBox.size = new Vector3(0.2f, 0.15f, 0.1f);

@@ -92,7 +92,7 @@ namespace UnityEngine
         {
             worldPoint = new Vector3(screenPoint.x, screenPoint.y, rect.position.z);
             if (cam == null) { return true; }
-            Ray r = cam.ScreenPointToRay(screenPoint);
+            Ray r = cam.ScreenPointToRay(worldPoint);
             Vector3 n = rect.forward;
             float d = Vector3.Dot(r.direction, n);
             if (Math.Abs(d) < 1e-6f) { return false; }

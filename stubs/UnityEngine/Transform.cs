@@ -61,7 +61,7 @@ namespace UnityEngine
             localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
         }
 
-        public Vector3 TransformPoint(Vector3 v)
+        internal Vector3 TransformPoint(Vector3 v)
         {
             Vector3 local = localPosition + lr * Vector3.Scale(localScale, v);
             return p == null ? local : p.TransformPoint(local);
