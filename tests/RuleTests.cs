@@ -68,6 +68,23 @@ public class RuleTests
     }
 
     [Fact]
+    public void CellsTurnOntoWholeCellsAndATurnBackUndoesATurn()
+    {
+        new Play().Steps("");
+        Packable stick = Play.Packable("Plunger Stick");
+        Quaternion quarter = Quaternion.identity;
+        quarter.x = quarter.w = 0.70710677f;
+        stick._localRot = quarter;
+
+        Assert.Equal(new[] { "000", "001", "002" }, Play.Cells(stick.LocalBounds()));
+        Int3 cell = new Int3(1, 2, 3);
+        foreach (Int3 axis in new[] { Int3.right, Int3.up, Int3.forward })
+        {
+            Assert.Equal(cell, cell.Rotated(axis, Int3.zero).Rotated(-axis, Int3.zero));
+        }
+    }
+
+    [Fact]
     public void FurnitureIsHauledOnlyWhenClearAndWithEmptyHands()
     {
         Play p = new Play().Wake().Click("Clock").Click("Fan");

@@ -52,7 +52,7 @@ public struct Int3
     public Int3 Rotated(Quaternion rotation, Int3 position)
     {
         Int3 newInt = this - position;
-        newInt = (Int3)(rotation * (Vector3)newInt);
+        newInt = Rounded(rotation * (Vector3)newInt);
         return newInt + position;
     }
 
@@ -86,7 +86,7 @@ public struct Int3
         {
             for (int i = 0; i > numberOfTurns; i--)
             {
-                newInt = MultpiplyMatrix(-newInt, rotation);
+                newInt = MultpiplyMatrix(MultpiplyMatrix(MultpiplyMatrix(newInt, rotation), rotation), rotation);
             }
         }
         return newInt;
