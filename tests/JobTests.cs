@@ -260,6 +260,11 @@ public class JobTests
         Assert.NotEqual(river.x, Play.Find<Renderer>("River").material.mainTextureOffset.x);
         p.Steps("; 6");
         Assert.Equal(new Vector3(40, 0, 10), train.position);
+
+        train.rotation = Quaternion.Euler(0, 90, 0);
+        p.Steps("; 18");
+        Assert.True(train.position.x > 40);
+        Assert.Equal(10, train.position.z, 3);
     }
 
     [Fact]

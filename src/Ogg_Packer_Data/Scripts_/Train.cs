@@ -50,7 +50,7 @@ public class Train : MonoBehaviour
             {
 
                 counter += Time.deltaTime;
-                transform.Translate(transform.forward * Time.deltaTime * speed);
+                transform.Translate(Vector3.forward * Time.deltaTime * speed);
                 Wobble();
                 yield return 0;
             }
