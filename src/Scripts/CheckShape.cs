@@ -62,7 +62,7 @@ public class CheckShape : MonoBehaviour
 
     void Init()
     {
-        granularity = 0.22f;
+        granularity = Globals.granularity;
 
         packable = new GameObject(testMesh.gameObject.name);
 

@@ -281,7 +281,7 @@ public class Box : MonoBehaviour
     public void Init()
     {
         closedMe.SetActive(false);
-        granularity = 0.22f;
+        granularity = Globals.granularity;
         taken = new bool[(int)size.x, (int)size.y, (int)size.z];
         space = new BoxPoint[(int)size.x, (int)size.y, (int)size.z];
 

@@ -115,7 +115,7 @@ public class Packable : MonoBehaviour
 
         for (int i = 0; i < boundObjects.Length; i++)
         {
-            Vector3 pos = transform.InverseTransformPoint(boundObjects[i].position) / 0.22f;
+            Vector3 pos = transform.InverseTransformPoint(boundObjects[i].position) / Globals.granularity;
             bounds[i] = Int3.Rounded(pos);
         }
         return bounds;
