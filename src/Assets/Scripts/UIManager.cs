@@ -281,8 +281,8 @@ public class UIManager : MonoBehaviour {
             flavorText.text = f.text;
     }
 
-    public void SetLookingAt(GameObject lookingAtName)
+    public void SetLookingAt(GameObject lookedAt)
     {
-        lookingAt = lookingAtName;
+        lookingAt = lookedAt;
     }
 }

@@ -123,26 +123,26 @@ public class Packable : MonoBehaviour
 
     private Int3 GetSize(Int3[] bounds)
     {
-        int minX = -1;
-        int minY = -1;
-        int minZ = -1;
+        int maxX = -1;
+        int maxY = -1;
+        int maxZ = -1;
         for(int i = 0; i < bounds.Length; i++)
         {
-            if(_localBounds[i].x > minX)
+            if(_localBounds[i].x > maxX)
             {
-                minX = bounds[i].x;
+                maxX = bounds[i].x;
             }
-            if (_localBounds[i].y > minY)
+            if (_localBounds[i].y > maxY)
             {
-                minY = bounds[i].y;
+                maxY = bounds[i].y;
             }
-            if (_localBounds[i].z > minZ)
+            if (_localBounds[i].z > maxZ)
             {
-                minZ = bounds[i].z;
+                maxZ = bounds[i].z;
             }
         }
 
-        return (new Int3(minX, minY, minZ) + Int3.one);
+        return (new Int3(maxX, maxY, maxZ) + Int3.one);
     }
 
     private void SetDebugBounds()
